@@ -556,8 +556,8 @@ public class FPSInputController : MonoBehaviour
 		
 		GameOverDialog = true;
 		GameManager.LevelEndTime = (int)Time.time;
-		string strTargetsKilled = "Enemies Killed : " + SceneManager.targetToBeKilled;
-		string strTime = "No of Enemies : " + Status.targetsKilled;
+		string strTargetsKilled = "Enemies Killed : " + Status.targetsKilled;
+		string strTime = "No of Enemies : " + SceneManager.targetToBeKilled;
 		string strTotalShots = "Time Taken     : " + (GameManager.LevelEndTime - GameManager.LevelStartTime).ToString() + " secs";
 		string strScore = "Score              :  0";
 		string strTotalScore = "Total Score     : " + GameManager.TotalScore;
@@ -660,23 +660,23 @@ public class FPSInputController : MonoBehaviour
 	{
 		// Clearing level N writes key "Level{N+1}" with the value N+1, which unlocks the next
 		// level. Only levels 1 to 9 write a key, so clearing level 10 unlocks nothing.
-		if (MainMenuu.levelselectd == 1) {
+		if (LevelScene.currentScene == 1) {
 			PlayerPrefs.SetInt ("Level2", 2);
-		} else if (MainMenuu.levelselectd == 2) {
+		} else if (LevelScene.currentScene == 2) {
 			PlayerPrefs.SetInt ("Level3", 3);
-		} else if (MainMenuu.levelselectd == 3) {
+		} else if (LevelScene.currentScene == 3) {
 			PlayerPrefs.SetInt ("Level4", 4);
-		} else if (MainMenuu.levelselectd == 4) {
+		} else if (LevelScene.currentScene == 4) {
 			PlayerPrefs.SetInt ("Level5", 5);
-		} else if (MainMenuu.levelselectd == 5) {
+		} else if (LevelScene.currentScene == 5) {
 			PlayerPrefs.SetInt ("Level6", 6);
-		} else if (MainMenuu.levelselectd == 6) {
+		} else if (LevelScene.currentScene == 6) {
 			PlayerPrefs.SetInt ("Level7", 7);
-		} else if (MainMenuu.levelselectd == 7) {
+		} else if (LevelScene.currentScene == 7) {
 			PlayerPrefs.SetInt ("Level8", 8);
-		} else if (MainMenuu.levelselectd == 8) {
+		} else if (LevelScene.currentScene == 8) {
 			PlayerPrefs.SetInt ("Level9", 9);
-		} else if (MainMenuu.levelselectd == 9) {
+		} else if (LevelScene.currentScene == 9) {
 			PlayerPrefs.SetInt ("Level10", 10);
 		}
 		GameManager.LevelEndTime = (int)Time.time;

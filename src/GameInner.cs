@@ -33,7 +33,7 @@ public class GameInner : MonoBehaviour
         // Levels 1 to 10 set targets of 4, 6, 9, 16, 20, 24, 25, 30, 35 and 40, and activate only
         // Enemy[level - 1]. Enemy needs at least as many entries as the highest level used. Any
         // other level value leaves every group as it was.
-        if (Chekcvalue.levelselected == 1)
+        if (LevelScene.currentScene == 1)
         {
             targetToBeKilled = 4;
             for (int i = 0; i < Enemy.Length; i++)
@@ -41,91 +41,91 @@ public class GameInner : MonoBehaviour
                 Enemy[i].SetActive(false);
             }
             
-            Enemy[Chekcvalue.levelselected - 1].SetActive(true);
+            Enemy[LevelScene.currentScene - 1].SetActive(true);
 
-        } else if (Chekcvalue.levelselected == 2)
+        } else if (LevelScene.currentScene == 2)
         {
             targetToBeKilled = 6;
             for (int i = 0; i < Enemy.Length; i++)
             {
                 Enemy[i].SetActive(false);
             }
-            Enemy[Chekcvalue.levelselected - 1].SetActive(true);
+            Enemy[LevelScene.currentScene - 1].SetActive(true);
 
         }
-        else if (Chekcvalue.levelselected == 3)
+        else if (LevelScene.currentScene == 3)
         {
             targetToBeKilled = 9;
             for (int i = 0; i < Enemy.Length; i++)
             {
                 Enemy[i].SetActive(false);
             }
-            Enemy[Chekcvalue.levelselected - 1].SetActive(true);
+            Enemy[LevelScene.currentScene - 1].SetActive(true);
 
         }
-        else if (Chekcvalue.levelselected == 4)
+        else if (LevelScene.currentScene == 4)
         {
             targetToBeKilled = 16;
             for (int i = 0; i < Enemy.Length; i++)
             {
                 Enemy[i].SetActive(false);
             }
-            Enemy[Chekcvalue.levelselected - 1].SetActive(true);
+            Enemy[LevelScene.currentScene - 1].SetActive(true);
 
         }
-        else if (Chekcvalue.levelselected == 5)
+        else if (LevelScene.currentScene == 5)
         {
             targetToBeKilled = 20;
             for (int i = 0; i < Enemy.Length; i++)
             {
                 Enemy[i].SetActive(false);
             }
-            Enemy[Chekcvalue.levelselected - 1].SetActive(true);
+            Enemy[LevelScene.currentScene - 1].SetActive(true);
         }
-        else if (Chekcvalue.levelselected == 6)
+        else if (LevelScene.currentScene == 6)
         {
             targetToBeKilled = 24;
             for (int i = 0; i < Enemy.Length; i++)
             {
                 Enemy[i].SetActive(false);
             }
-            Enemy[Chekcvalue.levelselected - 1].SetActive(true);
+            Enemy[LevelScene.currentScene - 1].SetActive(true);
         }
-        else if (Chekcvalue.levelselected == 7)
+        else if (LevelScene.currentScene == 7)
         {
             targetToBeKilled = 25;
             for (int i = 0; i < Enemy.Length; i++)
             {
                 Enemy[i].SetActive(false);
             }
-            Enemy[Chekcvalue.levelselected - 1].SetActive(true);
+            Enemy[LevelScene.currentScene - 1].SetActive(true);
         }
-        else if (Chekcvalue.levelselected == 8)
+        else if (LevelScene.currentScene == 8)
         {
             targetToBeKilled = 30;
             for (int i = 0; i < Enemy.Length; i++)
             {
                 Enemy[i].SetActive(false);
             }
-            Enemy[Chekcvalue.levelselected - 1].SetActive(true);
+            Enemy[LevelScene.currentScene - 1].SetActive(true);
         }
-        else if (Chekcvalue.levelselected == 9)
+        else if (LevelScene.currentScene == 9)
         {
             targetToBeKilled = 35;
             for (int i = 0; i < Enemy.Length; i++)
             {
                 Enemy[i].SetActive(false);
             }
-            Enemy[Chekcvalue.levelselected - 1].SetActive(true);
+            Enemy[LevelScene.currentScene - 1].SetActive(true);
         }
-        else if (Chekcvalue.levelselected == 10)
+        else if (LevelScene.currentScene == 10)
         {
             targetToBeKilled = 40;
             for (int i = 0; i < Enemy.Length; i++)
             {
                 Enemy[i].SetActive(false);
             }
-            Enemy[Chekcvalue.levelselected - 1].SetActive(true);
+            Enemy[LevelScene.currentScene - 1].SetActive(true);
         }
 
         pausepanel.SetActive(false);
@@ -135,14 +135,14 @@ public class GameInner : MonoBehaviour
 
     void Update()
     {
-        // The win panel shows whenever targetToBeKilled equals 4. Only level 1 stores an unlock
-        // here, writing 2 under Level2.
-        if (targetToBeKilled == 4) 
+        // The win panel shows once the kills reach targetToBeKilled. Only level 1 stores an
+        // unlock here, writing 2 under Level2.
+        if (Status.targetsKilled >= targetToBeKilled)
         {
             gamewinpanel.SetActive(true);
-            if (Chekcvalue.levelselected == 1)
+            if (LevelScene.currentScene == 1)
             {
-                PlayerPrefs.SetInt("Level2", Chekcvalue.levelselected + 1);
+                PlayerPrefs.SetInt("Level2", LevelScene.currentScene + 1);
                 PlayerPrefs.Save();
             }
 
