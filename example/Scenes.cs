@@ -45,7 +45,9 @@ public static class Scenes
         if (trigger)
         {
             point.layer = IgnoreRaycastLayer;
-            point.AddComponent<BoxCollider>().size = new Vector3(2, 2, 2);
+            BoxCollider area = point.AddComponent<BoxCollider>();
+            area.size = new Vector3(2, 2, 2);
+            area.isTrigger = true;
         }
         return point.transform;
     }
