@@ -107,7 +107,7 @@ namespace UnityEngine
         {
             Component c = (Component)Activator.CreateInstance(type, true);
             foreach (FieldInfo f in type.GetFields(BindingFlags.Instance | BindingFlags.Public))
-                if (f.FieldType.IsClass && f.FieldType.IsSerializable && !f.FieldType.IsArray && f.FieldType != typeof(string)
+                if (f.FieldType.IsClass && f.FieldType.IsDefined(typeof(SerializableAttribute), false) && !f.FieldType.IsArray && f.FieldType != typeof(string)
                     && !typeof(Object).IsAssignableFrom(f.FieldType) && f.GetValue(c) == null)
                     f.SetValue(c, Activator.CreateInstance(f.FieldType));
             return Attach(c, true);
