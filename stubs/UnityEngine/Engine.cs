@@ -150,7 +150,7 @@ namespace UnityEngine
 
         static IEnumerable<MonoBehaviour> Behaviours()
         {
-            return objects.Where(o => o.live).SelectMany(o => o.components.OfType<MonoBehaviour>()).Where(b => !b.destroyed).ToArray();
+            return Objects.SelectMany(o => o.components.OfType<MonoBehaviour>()).Where(b => !b.destroyed).ToArray();
         }
         static IEnumerable<MonoBehaviour> Running() { return Behaviours().Where(b => b.enabled && b.started); }
 

@@ -29,9 +29,11 @@ namespace UnityEngine
             offset = Vector2.zero;
         }
 
+        static Rect Offset(Rect rect) { return new Rect(rect.x + offset.x, rect.y + offset.y, rect.width, rect.height); }
+
         static Rect Record(string kind, Rect rect, string text, Texture texture)
         {
-            Rect r = new Rect(rect.x + offset.x, rect.y + offset.y, rect.width, rect.height);
+            Rect r = Offset(rect);
             Engine.Drawn.Add(new DrawCall { Kind = kind, Rect = r, Text = text, Texture = texture ? texture.name : null });
             return r;
         }
@@ -50,8 +52,7 @@ namespace UnityEngine
 
         public static bool Toggle(Rect position, bool value, string text, GUIStyle style)
         {
-            Rect r = new Rect(position.x + offset.x, position.y + offset.y, position.width, position.height);
-            if (Take(r)) value = !value;
+            if (Take(Offset(position))) value = !value;
             Record("Toggle", position, value ? "on" : "off", style.normal.background);
             return value;
         }

@@ -62,7 +62,7 @@ namespace UnityEngine
     {
         internal static readonly HashSet<(Collider, Collider)> overlaps = new HashSet<(Collider, Collider)>();
 
-        static Collider[] Live() { return Engine.objects.Where(o => o.live).SelectMany(o => o.components.OfType<Collider>()).Where(c => c.live).ToArray(); }
+        static Collider[] Live() { return Engine.Objects.SelectMany(o => o.components.OfType<Collider>()).Where(c => c.live).ToArray(); }
 
         /// <summary>The nearest live collider on a layer in the mask whose sphere the ray enters
         /// within maxDistance; one holding the origin is skipped.</summary>
