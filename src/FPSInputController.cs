@@ -373,9 +373,9 @@ public class FPSInputController : MonoBehaviour
 		GUI.DrawTexture(TimerRect, TimerTex);
 		GUI.Label(new Rect(w * 0.15f, h * 0.160f, w * 0.2f, w * 0.08f), GameManager.MyTotalScore.ToString(), MainGUI);
 
-		// The current score is written to "Score1" on every HUD repaint. This means the later
-		// check in the dialogs against "Score1" compares the score with itself.
-		PlayerPrefs.SetInt ("Score1", GameManager.MyTotalScore);
+		// "Score1" keeps the best score: a HUD repaint raises it once the current score passes it.
+		if (GameManager.MyTotalScore > PlayerPrefs.GetInt ("Score1"))
+			PlayerPrefs.SetInt ("Score1", GameManager.MyTotalScore);
 
 		MainGUI.fontSize = GetFontSize(35);
 		MainGUI.fontStyle = FontStyle.Bold;

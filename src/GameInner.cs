@@ -166,8 +166,9 @@ public class GameInner : MonoBehaviour
     }
     public void Restart()
     {
-        // Reloads the current scene. Static fields such as targetToBeKilled keep their values
-        // across the reload.
+        // Reloads the current scene unpaused. Static fields such as targetToBeKilled keep their
+        // values across the reload.
+        Time.timeScale = 1;
         Application.LoadLevel(Application.loadedLevel);
     }
     public void MainMenu()
@@ -177,6 +178,7 @@ public class GameInner : MonoBehaviour
     }
     public void Pause()
     {
+        Time.timeScale = 0;
         ispause = true;
         pausepanel.SetActive(true);
     }

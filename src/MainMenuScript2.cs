@@ -195,9 +195,10 @@ public class MainMenuScript2 : MonoBehaviour
 
         GUI.DrawTexture(new Rect(0, 0, w + w / 6f, h), bgTransparent);
         GUI.DrawTexture(TitleTexRect.rect, TitleTex);
-        // GUI.Toggle returns the new state each frame, and the pause flag below follows it every
-        // frame.
+        // GUI.Toggle returns the new state each frame, and the pause flag below and the saved SOUND
+        // preference follow it every frame.
         sound=GUI.Toggle(SoundBtnRect.rect, sound, string.Empty, SoundBtnStyle);
+        PlayerPrefs.SetInt("SOUND", sound ? 1 : 0);
         if(sound)
         {
             SoundBtnStyle.normal.background = SoundOn;

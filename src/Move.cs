@@ -30,14 +30,14 @@ public class Move : MonoBehaviour
 			this.myRot.z += this.rotationSpeed;
 		}
 		if (Input.GetKey (KeyCode.UpArrow)) {
-			// Up moves along the heading at speed units per second; Down moves the same way at a
-			// fixed 1 unit per second, ignoring speed.
+			// Up moves along the heading at speed units per second; Down moves back along it at the
+			// same speed.
 			myPos.x +=  Mathf.Cos(angle)*this.speed * Time.deltaTime;
 			myPos.y +=  Mathf.Sin(angle)*this.speed * Time.deltaTime;
 		}
 		if (Input.GetKey (KeyCode.DownArrow)) {
-			myPos.x +=  Mathf.Cos(angle)* Time.deltaTime;
-			myPos.y +=  Mathf.Sin(angle)* Time.deltaTime;
+			myPos.x -=  Mathf.Cos(angle)*this.speed * Time.deltaTime;
+			myPos.y -=  Mathf.Sin(angle)*this.speed * Time.deltaTime;
 
 		}
 		this.myTrans.position = this.myPos;

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Spawns five enemies in Start and respawns each destroyed one until NoOfEnemies equals the kill
+/// Spawns five enemies in Start and respawns each destroyed one until NoOfEnemies reaches the kill
 /// target.
 /// </summary>
 public class Scene10Logic : MonoBehaviour {
@@ -65,7 +65,7 @@ public class Scene10Logic : MonoBehaviour {
 			Invoke("dialogMethod", 3.0f);
 			doAction = false;
 		}
-		if(NoOfEnemies == SceneManager.targetToBeKilled)
+		if(NoOfEnemies >= SceneManager.targetToBeKilled)
 		{
 			return;
 		}

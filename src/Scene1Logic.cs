@@ -58,7 +58,7 @@ public class Scene1Logic : MonoBehaviour {
 			Invoke("dialogMethod", 3.0f);
 			doAction = false;
 		}
-		if(NoOfEnemies == SceneManager.targetToBeKilled)
+		if(NoOfEnemies >= SceneManager.targetToBeKilled)
 		{
 			return;
 		}

@@ -58,7 +58,7 @@ public class Scene2Logic : MonoBehaviour
 
         // Once as many targets have been created as must be killed, respawning stops. For example,
         // if targetToBeKilled is 6, two respawns bring 4 up to 6.
-        if (NoOfEnemies == SceneManager.targetToBeKilled)
+        if (NoOfEnemies >= SceneManager.targetToBeKilled)
         {
             return;
         }

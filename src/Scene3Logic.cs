@@ -52,8 +52,8 @@ public class Scene3Logic : MonoBehaviour
 
 
 
-        // Stops all spawning once the count of created targets equals the kill target.
-        if (NoOfEnemies == SceneManager.targetToBeKilled)
+        // Stops all spawning once the count of created targets reaches the kill target.
+        if (NoOfEnemies >= SceneManager.targetToBeKilled)
         {
             return;
         }

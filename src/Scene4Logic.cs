@@ -55,9 +55,9 @@ public class Scene4Logic : MonoBehaviour
                 doAction = false;
                 
             }
-            // When created targets equal targetToBeKilled, nothing more spawns, even if targets
+            // When created targets reach targetToBeKilled, nothing more spawns, even if targets
             // are destroyed later.
-            if (NoOfEnemies == SceneManager.targetToBeKilled)
+            if (NoOfEnemies >= SceneManager.targetToBeKilled)
             {
                 return;
             }

@@ -51,7 +51,7 @@ public class Scene5Logic : MonoBehaviour
         }
 
         // Spawning halts for good once created targets reach targetToBeKilled.
-        if (NoOfEnemies == SceneManager.targetToBeKilled)
+        if (NoOfEnemies >= SceneManager.targetToBeKilled)
         {
             return;
         }

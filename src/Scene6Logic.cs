@@ -51,7 +51,7 @@ public class Scene6Logic : MonoBehaviour
 
 
         // Stops spawning once the created count reaches the kill target.
-        if (NoOfEnemies == SceneManager.targetToBeKilled)
+        if (NoOfEnemies >= SceneManager.targetToBeKilled)
         {
             return;
         }

@@ -55,8 +55,8 @@ public class Scene7Logic : MonoBehaviour
                 doAction = false;
             }
 
-            // No more spawns once created targets equal targetToBeKilled.
-            if (NoOfEnemies == SceneManager.targetToBeKilled)
+            // No more spawns once created targets reach targetToBeKilled.
+            if (NoOfEnemies >= SceneManager.targetToBeKilled)
             {
                 return;
             }

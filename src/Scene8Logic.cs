@@ -54,9 +54,9 @@ public class Scene8Logic : MonoBehaviour
             doAction = false;
         }
 
-        // Creation stops once the count equals targetToBeKilled, e.g. 4 placed plus 2 spawns
+        // Creation stops once the count reaches targetToBeKilled, e.g. 4 placed plus 2 spawns
         // equals 6.
-        if (NoOfEnemies == SceneManager.targetToBeKilled)
+        if (NoOfEnemies >= SceneManager.targetToBeKilled)
         {
             return;
         }

@@ -61,7 +61,7 @@ public class Scene9Logic : MonoBehaviour
 
             // Spawning stops once created targets reach targetToBeKilled, e.g. 5 placed plus 1
             // spawn equals 6.
-            if (NoOfEnemies == SceneManager.targetToBeKilled)
+            if (NoOfEnemies >= SceneManager.targetToBeKilled)
             {
                 return;
             }

@@ -54,12 +54,16 @@ public class LevelTests
     {
         Play.Level(2);
         Transform[] inst = Enumerable.Range(1, 6).Select(i => GameObject.Find("EnemyInstPnt" + i).transform).ToArray();
-        for (int round = 0; round < 3; round++)
-        {
-            Object.Destroy(Play.Enemies()[0]);
-            Play.Frames(2);
-        }
-        // 4 placed and 2 respawns make the target of 6; the third loss is not replaced.
+        Object.Destroy(Play.Enemies()[0]);
+        Play.Frames(2);
+        // Two lost in one frame at 5 of the target of 6 are both replaced, passing the target;
+        // the next loss is not replaced.
+        Object.Destroy(Play.Enemies()[0]);
+        Object.Destroy(Play.Enemies()[1]);
+        Play.Frames(2);
+        Assert.Equal(4, Play.Enemies().Length);
+        Object.Destroy(Play.Enemies()[0]);
+        Play.Frames(2);
         Assert.Equal(3, Play.Enemies().Length);
         Assert.Contains(Play.Enemies(), e => Vector3.Distance(e.transform.position, inst[0].position) < 1);
 
@@ -83,8 +87,11 @@ public class LevelTests
         Assert.Equal(225, Engine.Drawn.Single(d => d.Texture == "bar").Rect.width, 0);
         Assert.Equal(30, PlayerPrefs.GetInt("Score1"));
 
+        // A lower score leaves the best in "Score1".
+        GameManager.MyTotalScore = 10;
         GameManager.Health = 10;
         Play.Frames(1);
+        Assert.Equal(30, PlayerPrefs.GetInt("Score1"));
         Assert.Equal(22.5, Engine.Drawn.Single(d => d.Texture == "bar4").Rect.width, 1);
         Assert.False(Play.Drew("bar"));
     }

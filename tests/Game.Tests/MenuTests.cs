@@ -20,7 +20,7 @@ public class MenuTests
         Assert.True(Play.Drew("play") && Play.Drew("more apps") && Play.Drew("store"));
 
         Play.Click(SoundX, SoundY);
-        Assert.True(AudioListener.pause);
+        Assert.True(AudioListener.pause && PlayerPrefs.GetInt("SOUND", 1) == 0);
         Play.Click(SoundX, SoundY);
         Assert.False(AudioListener.pause);
 

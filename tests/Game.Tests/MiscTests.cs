@@ -26,7 +26,8 @@ public class MiscTests
         Play.Key(KeyCode.LeftArrow);
         Assert.Equal(10f, ship.eulerAngles.z, 3);
         Play.Key(KeyCode.DownArrow);
-        Assert.True(ship.position.y > 0);
+        Assert.Equal(1 - 0.1f * Mathf.Cos(10 * Mathf.Deg2Rad), ship.position.x, 3);
+        Assert.Equal(-0.1f * Mathf.Sin(10 * Mathf.Deg2Rad), ship.position.y, 3);
     }
 
     static GameInner Inner(int level)
@@ -66,7 +67,7 @@ public class MiscTests
 
         Play.Key(KeyCode.Escape);
         Assert.True(inner.pausepanel.activeSelf);
-        Time.timeScale = 0;
+        Assert.Equal(0, Time.timeScale);
         Play.Key(KeyCode.Escape);
         Assert.False(inner.pausepanel.activeSelf);
         Assert.Equal(1, Time.timeScale);
@@ -74,9 +75,10 @@ public class MiscTests
         inner.Resume();
         Assert.False(inner.pausepanel.activeSelf);
 
+        inner.Pause();
         inner.Restart();
         Play.Frames(1);
-        Assert.True(Play.Event("scene loaded: Inner"));
+        Assert.True(Play.Event("scene loaded: Inner") && Time.timeScale == 1);
         GameObject.Find("GameInner").GetComponent<GameInner>().MainMenu();
         Play.Frames(1);
         Assert.Equal("Loading", Application.loadedLevelName);
