@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 14-16: the soldiers' and animals' AI.</summary>
+/// <summary>The soldiers' and animals' AI.</summary>
 public class EnemyTests
 {
     [Fact]

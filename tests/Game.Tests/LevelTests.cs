@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 6-8: level setup, the level scripts' enemies and the HUD.</summary>
+/// <summary>Level setup, the level scripts' enemies and the HUD.</summary>
 public class LevelTests
 {
     static readonly int[] Targets = { 4, 6, 9, 16, 20, 24, 25, 30, 35, 40 };

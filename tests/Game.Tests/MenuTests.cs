@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Jobs 1-5: the main menu, exit prompt, weapon unlocks, game links and level view.</summary>
+/// <summary>The main menu, exit prompt, weapon unlocks, game links and level view.</summary>
 public class MenuTests
 {
     const float PlayX = 298, PlayY = 384, MoreAppsX = 600, MoreAppsY = 324, StoreX = 600, StoreY = 457, SoundX = 269, SoundY = 562, YesX = 448, NoX = 832, PromptY = 525;

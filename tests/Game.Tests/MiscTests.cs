@@ -5,7 +5,7 @@ using GoogleMobileAds.iOS;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 17-20: the arrow-key mover, the uGUI level controller, the run state and the ad request.</summary>
+/// <summary>The arrow-key mover, the uGUI level controller, the run state and the ad request.</summary>
 public class MiscTests
 {
     [Fact]

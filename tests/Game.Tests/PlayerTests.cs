@@ -2,7 +2,7 @@ using System;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 9-13: controls, the pause dialog, the in-game store, game over and level cleared.</summary>
+/// <summary>Controls, the pause dialog, the in-game store, game over and level cleared.</summary>
 public class PlayerTests
 {
     static float Yaw(Vector3 from, Vector3 to) { return (float)(Math.Atan2(to.x - from.x, to.z - from.z) * 180 / Math.PI); }
