@@ -10,22 +10,22 @@ namespace UnityEngine
     {
         public bool isTrigger;
         public bool enabled = true;
-        internal abstract float radius_ { get; }
+        internal abstract float sphereRadius { get; }
         internal bool live { get { return enabled && alive && go.live; } }
-        public Bounds bounds { get { float r = radius_; return new Bounds { center = transform.position, extents = new Vector3(r, r, r) }; } }
+        public Bounds bounds { get { float r = sphereRadius; return new Bounds { center = transform.position, extents = new Vector3(r, r, r) }; } }
     }
 
     public class CapsuleCollider : Collider
     {
         public float radius = 0.5f;
         public float height = 2f;
-        internal override float radius_ { get { return Math.Max(radius, height / 2); } }
+        internal override float sphereRadius { get { return Math.Max(radius, height / 2); } }
     }
 
     public class BoxCollider : Collider
     {
         public Vector3 size = new Vector3(1, 1, 1);
-        internal override float radius_ { get { return Math.Max(size.x, Math.Max(size.y, size.z)) / 2; } }
+        internal override float sphereRadius { get { return Math.Max(size.x, Math.Max(size.y, size.z)) / 2; } }
     }
 
     public class Rigidbody : Component
@@ -75,7 +75,7 @@ namespace UnityEngine
             {
                 if ((layerMask & (1 << c.go.layer)) == 0) continue;
                 Vector3 oc = c.transform.position - origin;
-                float r = c.radius_, along = Vector3.Dot(oc, d), miss = Vector3.Dot(oc, oc) - along * along;
+                float r = c.sphereRadius, along = Vector3.Dot(oc, d), miss = Vector3.Dot(oc, oc) - along * along;
                 if (oc.magnitude <= r || along < 0 || miss > r * r) continue;
                 float t = along - (float)Math.Sqrt(r * r - miss);
                 if (t > maxDistance || t >= best) continue;
@@ -97,7 +97,7 @@ namespace UnityEngine
                     Collider a = all[i], b = all[j];
                     if (a.go == b.go || !(a.isTrigger || b.isTrigger)) continue;
                     if (a.GetComponent<Rigidbody>() == null && b.GetComponent<Rigidbody>() == null) continue;
-                    if (Vector3.Distance(a.transform.position, b.transform.position) >= a.radius_ + b.radius_) continue;
+                    if (Vector3.Distance(a.transform.position, b.transform.position) >= a.sphereRadius + b.sphereRadius) continue;
                     now.Add((a, b));
                     if (overlaps.Contains((a, b))) continue;
                     Engine.SendToObject(a.go, "OnTriggerEnter", b);
